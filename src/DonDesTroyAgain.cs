@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DonDesTroyAgain : MonoBehaviour {
+
+	public DonDesTroyAgain() {
+		
+	}
+
+	/// <summary>
+	/// Survives scene loads; a copy that finds another instance already present destroys itself,
+	/// leaving one.
+	/// </summary>
+	public void Awake(){
+		DontDestroyOnLoad (this);
+		if (FindObjectsOfType(GetType()).Length > 1)
+		{
+			Destroy(gameObject);
+		}
+	}
+
+}

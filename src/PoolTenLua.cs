@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections.Generic;
+/// <summary>
+/// Pool for TenLua objects; names keep "(Clone)", but TenLua renames itself on Awake.
+/// </summary>
+public class PoolTenLua : MonoBehaviour
+{
+    public static PoolTenLua current;
+    public GameObject Pool;
+    public List<GameObject> PoolGameObject;
+    private int PoolCount = 2;
+    private bool Willgrow = true;
+    void Awake()
+    {
+        current = this;
+    }
+    void Start()
+    {
+        PoolGameObject = new List<GameObject>();
+        for (int i = 0; i < PoolCount; i++)
+        {
+            GameObject instaniasObject = (GameObject)Instantiate(Pool);
+            instaniasObject.transform.position = new Vector3(-100, 0, 0);
+            instaniasObject.SetActive(false);
+            PoolGameObject.Add(instaniasObject);
+        }
+    }
+    public GameObject GetPoolObject()
+    {
+        for (int i = 0; i < PoolGameObject.Count; i++)
+        {
+            if (!PoolGameObject[i].activeInHierarchy)
+            {
+                return PoolGameObject[i];
+            }
+        }
+        if (Willgrow)
+        {
+            GameObject instaniasObject = (GameObject)Instantiate(Pool);
+            PoolGameObject.Add(instaniasObject);
+            return instaniasObject;
+        }
+        return null;
+    }
+    void Update()
+    {
+
+    }
+}
