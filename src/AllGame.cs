@@ -14,18 +14,18 @@ public class AllGame : MonoBehaviour {
 
 
 
-	public _Int _CurrentGold;
+	public GuardedInt _CurrentGold;
 
-	public _Int _MaxZombieCurrentGame;
-	public _Int _Allgold;
-	public _Int _HighScoreZombie;
-	public _Int _CountStartZombie;
+	public GuardedInt _MaxZombieCurrentGame;
+	public GuardedInt _Allgold;
+	public GuardedInt _HighScoreZombie;
+	public GuardedInt _CountStartZombie;
 	public int _countRun;
-	public _Int _MoneyZombieAdd;
-	public _Int _MoneyX2Coin;
-	public _Int _MoneyX2Zombie;
-	public _Int _X2CoinAvalable;
-	public _Int _X2ZBAvalable;
+	public GuardedInt _MoneyZombieAdd;
+	public GuardedInt _MoneyX2Coin;
+	public GuardedInt _MoneyX2Zombie;
+	public GuardedInt _X2CoinAvalable;
+	public GuardedInt _X2ZBAvalable;
 	public  RuntimeAnimatorController[] _enemyAnimation;
 	
 	private string dbAllGold = "A1";
@@ -49,23 +49,23 @@ public class AllGame : MonoBehaviour {
 		DontDestroyOnLoad (transform.gameObject);
 		
 
-		_MaxZombieCurrentGame = gameObject.AddComponent<_Int>();
+		_MaxZombieCurrentGame = gameObject.AddComponent<GuardedInt>();
 		_MaxZombieCurrentGame.Setup (0);
-		_Allgold = gameObject.AddComponent<_Int>();
+		_Allgold = gameObject.AddComponent<GuardedInt>();
 		_Allgold.Setup (0);
-		_HighScoreZombie = gameObject.AddComponent<_Int>();
+		_HighScoreZombie = gameObject.AddComponent<GuardedInt>();
 		_HighScoreZombie.Setup (0);
-		_CountStartZombie = gameObject.AddComponent<_Int>();
+		_CountStartZombie = gameObject.AddComponent<GuardedInt>();
 		_CountStartZombie.Setup (1);
-		_MoneyZombieAdd = gameObject.AddComponent<_Int>();
+		_MoneyZombieAdd = gameObject.AddComponent<GuardedInt>();
 		_MoneyZombieAdd.Setup (1000);
-		_MoneyX2Coin = gameObject.AddComponent<_Int>();
+		_MoneyX2Coin = gameObject.AddComponent<GuardedInt>();
 		_MoneyX2Coin.Setup (500);
-		_MoneyX2Zombie = gameObject.AddComponent<_Int>();
+		_MoneyX2Zombie = gameObject.AddComponent<GuardedInt>();
 		_MoneyX2Zombie.Setup (350);
-		_X2CoinAvalable = gameObject.AddComponent<_Int>();
+		_X2CoinAvalable = gameObject.AddComponent<GuardedInt>();
 		_X2CoinAvalable.Setup (0);
-		_X2ZBAvalable = gameObject.AddComponent<_Int>();
+		_X2ZBAvalable = gameObject.AddComponent<GuardedInt>();
 		_X2ZBAvalable.Setup (0);
 
 
@@ -154,7 +154,7 @@ public class AllGame : MonoBehaviour {
 	/// Each value is stored beside a companion key ending in "Ex" that holds the value returned by
 	/// GetNativeEx.
 	/// </summary>
-	public void Savedata(_Int data , string name){
+	public void Savedata(GuardedInt data , string name){
 
 		PlayerPrefs.SetInt (name , data.Get ());
 
@@ -163,7 +163,7 @@ public class AllGame : MonoBehaviour {
 	}
 
 
-	public _Int Loaddata(string name){
+	public GuardedInt Loaddata(string name){
 
 
 		int x = PlayerPrefs.GetInt (name);
@@ -172,16 +172,16 @@ public class AllGame : MonoBehaviour {
 
 		int xx = PlayerPrefs.GetInt(tempname);
 		
-		_Int temp = gameObject.AddComponent<_Int> ();
+		GuardedInt temp = gameObject.AddComponent<GuardedInt> ();
 		temp.Set (0);
 		
-		// A value is accepted only when it equals its companion minus _Int.rad, or on a first run;
-		// otherwise it loads as -1 and _Int.Hack is set.
-		if (x == xx - _Int.rad || _countRun == 0) {
+		// A value is accepted only when it equals its companion minus GuardedInt.GuardOffset, or on a first run;
+		// otherwise it loads as -1 and GuardedInt.Hack is set.
+		if (x == xx - GuardedInt.GuardOffset || _countRun == 0) {
 			temp.Set(x);
 		} else {
 			temp.Set(-1);
-			_Int.Hack = true;
+			GuardedInt.Hack = true;
 		}
 		return temp;
 	}
