@@ -129,6 +129,11 @@ public class IconGame : MonoBehaviour {
             MainMennu.SubstateMM = 0;
 
         }
+        // The chosen panel is shown by the menu, when there is one (the run's pause panel has none).
+        if (MainMennu.current)
+        {
+            MainMennu.current.UpdateState();
+        }
     } //void OnMouseDown()
 
     void Resume()

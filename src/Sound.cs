@@ -104,8 +104,7 @@ public class Sound : MonoBehaviour
     }
     public void PlaySoundFXLoopDelay(int index, float time)
     {
-        // The time argument is ignored; the delay is always 0.5 seconds.
-        StartCoroutine(PlaySoundFXLoopdelay(index, 0.5f));
+        StartCoroutine(PlaySoundFXLoopdelay(index, time));
     }
     #endregion
     #region PlaySoundMC
