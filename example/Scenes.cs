@@ -22,7 +22,7 @@ public static class Scenes
         allGame._State = 0;
         allGame._enemyAnimation = new RuntimeAnimatorController[] {
             new RuntimeAnimatorController { name = "Hero1" }, new RuntimeAnimatorController { name = "Hero2" }, new RuntimeAnimatorController { name = "Hero3" } };
-        GameObject soundObject = Place("Sound", 0, 0);
+        GameObject soundObject = Place("SoundManager", 0, 0);
         Sound sound = soundObject.AddComponent<Sound>();
         sound.SoundFXMulty = AudioObjects("SoundFXMulty", 2, soundObject);
         sound.SoundMC = AudioObjects("SoundMC", 5, soundObject);
