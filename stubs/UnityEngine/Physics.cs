@@ -46,7 +46,8 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        const float Gravity = 9.81f, Touch = 0.001f;
+        // Boxes this close still touch, so a body resting on the ground keeps its contact.
+        const float Gravity = 9.81f, Slop = 0.001f;
         internal static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 
         static List<Collider2D> Colliders()
@@ -133,7 +134,7 @@ namespace UnityEngine
                     Bounds x = a.box, y = b.box;
                     float overlapX = Math.Min(x.max.x, y.max.x) - Math.Max(x.min.x, y.min.x);
                     float overlapY = Math.Min(x.max.y, y.max.y) - Math.Max(x.min.y, y.min.y);
-                    if (overlapX < -Touch || overlapY < -Touch) continue;
+                    if (overlapX < -Slop || overlapY < -Slop) continue;
                     KeyValuePair<Collider2D, Collider2D> pair = new KeyValuePair<Collider2D, Collider2D>(a, b);
                     now.Add(pair);
                     bool solid = !a.isTrigger && !b.isTrigger;

@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -79,7 +78,7 @@ namespace UnityEngine
 
     public enum TextAnchor { UpperLeft, MiddleCenter }
     public enum FontStyle { Normal, Bold }
-    public enum TouchPhase { Began, Moved, Ended }
+    public enum TouchPhase { Began }
     public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 
     public struct Touch
