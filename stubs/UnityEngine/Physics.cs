@@ -114,7 +114,8 @@ namespace UnityEngine
         /// </summary>
         internal static void Step(float dt)
         {
-            List<Collider2D> all = Colliders();
+            List<Collider2D> moving = new List<Collider2D>(), fixedOnes = new List<Collider2D>();
+            foreach (Collider2D c in Colliders()) (c.GetComponent<Rigidbody2D>() ? moving : fixedOnes).Add(c);
             foreach (GameObject g in Engine.objects.ToArray())
             {
                 Rigidbody2D body = g.GetComponent<Rigidbody2D>();
@@ -124,13 +125,12 @@ namespace UnityEngine
                 g.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z);
             }
             HashSet<KeyValuePair<Collider2D, Collider2D>> now = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
-            foreach (Collider2D a in all)
+            foreach (Collider2D a in moving)
             {
                 Rigidbody2D body = a.GetComponent<Rigidbody2D>();
-                if (!body) continue;
-                foreach (Collider2D b in all)
+                foreach (Collider2D b in fixedOnes)
                 {
-                    if (b.GetComponent<Rigidbody2D>() || !Live(a) || !Live(b)) continue;
+                    if (!Live(a) || !Live(b)) continue;
                     Bounds x = a.box, y = b.box;
                     float overlapX = Math.Min(x.max.x, y.max.x) - Math.Max(x.min.x, y.min.x);
                     float overlapY = Math.Min(x.max.y, y.max.y) - Math.Max(x.min.y, y.min.y);
