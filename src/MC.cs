@@ -244,14 +244,13 @@ public class MC : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// When the last runner is gone, posts the high score, shows an ad, returns to the menu and
-	/// saves progress.
+	/// When the last runner is gone, shows an ad, returns to the menu, saves progress and then
+	/// posts the high score that the save has raised.
 	/// </summary>
 	public void CheckEmptyHeroesToMenu(){
 		MainGame.current._numberCurrentHeroes.text = "" + PoolMC.current.PoolClassMC.Count;
 		if (PoolMC.current.CheckEmpty () ) {
 
-			GooglePlay.PostScore(AllGame.current._HighScoreZombie.Get ());
 
 
 			AdsAll.Instance.ShowInterstitial();
@@ -260,6 +259,7 @@ public class MC : MonoBehaviour {
 			TaoThemMC = 0;
 
 			AllGame.current.SaveAll ();
+			GooglePlay.PostScore(AllGame.current._HighScoreZombie.Get ());
 
 		}
 	}

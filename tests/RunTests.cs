@@ -149,9 +149,9 @@ public class RunTests
         Engine.Run(14);
         Assert.True(MainMennu.current);
         Assert.Equal(0, AllGame.current._State);
-        Assert.Contains("score posted", Play.Log.ToString());
         int best = AllGame.current._HighScoreZombie.Get();
         Assert.True(best >= 1);
+        Assert.Contains("score posted " + best + System.Environment.NewLine, Play.Log.ToString());
         Assert.Equal(best, PlayerPrefs.GetInt("B1"));
         Assert.Equal(2, PlayerPrefs.GetInt("T1"));
         Assert.True(MainMennu.current.NewScore.activeSelf);
