@@ -52,11 +52,11 @@ namespace OnePF
     {
         /// <summary>Only a test sets this: then a purchase is paid.</summary>
         public static bool paidForTests;
-        static Dictionary<string, string> skus = new Dictionary<string, string>();
 
         public static void init(Options options) { OpenIABEventManager.BillingSupported(); }
 
-        public static void mapSku(string sku, string storeName, string storeSku) { skus[storeName + "/" + sku] = storeSku; }
+        // No store here, so there is nothing to map the SKUs to.
+        public static void mapSku(string sku, string storeName, string storeSku) { }
 
         public static void purchaseProduct(string sku, string developerPayload)
         {

@@ -16,10 +16,10 @@ static class Play
     /// <summary>Stored progress with valid pairs: runs so far, gold, best, start count, double coins and heroes.</summary>
     public static string[] Progress(int runs, int gold, int best = 0, int start = 1, int x2Coin = 0, int x2Heroes = 0)
     {
-        string[] keys = { "A1", "B1", "E1", "F1", "G1" };
-        int[] values = { gold, best, start, x2Coin, x2Heroes };
+        string[] keys = { "A1", "B1", "C1", "E1", "F1", "G1" };
+        int[] values = { gold, best, 0, start, x2Coin, x2Heroes };
         return keys.SelectMany((k, i) => new[] { k + " " + values[i], k + "Ex " + (values[i] + GuardedInt.GuardOffset) })
-            .Concat(new[] { "C1 0", "C1Ex 10", "T1 " + runs }).ToArray();
+            .Concat(new[] { "T1 " + runs }).ToArray();
     }
 
     public static void Start(params string[] stored)

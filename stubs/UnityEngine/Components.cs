@@ -59,16 +59,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>No clips, so no animation events: parameters are only kept.</summary>
+    /// <summary>No clips, so a parameter drives nothing and no animation event runs.</summary>
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        System.Collections.Generic.Dictionary<string, int> integers;
-        public void SetInteger(string name, int value)
-        {
-            if (integers == null) integers = new System.Collections.Generic.Dictionary<string, int>();
-            integers[name] = value;
-        }
+        public void SetInteger(string name, int value) { }
     }
 
     /// <summary>Missing sound: every clip is a blank placeholder of one second, in unscaled time.</summary>
