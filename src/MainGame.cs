@@ -108,6 +108,9 @@ public class MainGame : MonoBehaviour {
 		// this order.
 		PoolMC.current.PoolClassMC.Sort(delegate(MC c1, MC c2) { return c2.transform.position.x.CompareTo(c1.transform.position.x); });
 
+		// No leader while the last runner, already out of the list, waits to be removed.
+		if (PoolMC.current.PoolClassMC.Count == 0)
+			return;
 
 		// Leader speeds up (1.2x) when more than 2 units behind the camera and slows down (0.85x)
 		// once within 0.3 of that mark, holding it near camera.x - 2.

@@ -85,9 +85,11 @@ public class Maybay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reset here so a reused pooled plane starts with no shots and no pending despawn.
+	/// Reset here so a reused pooled plane starts with no shots, its shot timer stopped until it
+	/// reaches the camera again, and no pending despawn.
 	/// </summary>
 	void OnDisable() {
+		_shoot = false;
 		_countShoot = 0;
 		_timeBan = 0f;
 		CancelInvoke();

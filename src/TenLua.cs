@@ -13,6 +13,7 @@ public class TenLua : MonoBehaviour
     public float _timeAtt = 0.0f;
     private SpriteRenderer sprite;
     public float AttackY;
+    private bool _soundPlayed;
     void Awake()
     {
         _ani = gameObject.GetComponent<Animator>();
@@ -35,11 +36,16 @@ public class TenLua : MonoBehaviour
         }
         if (state == 0)
         {
-            Sound.Instance.PlaySoundFX(4);
+            if (!_soundPlayed)
+            {
+                Sound.Instance.PlaySoundFX(4);
+                _soundPlayed = true;
+            }
             GetComponent<Collider2D>().enabled = false;
             transform.position = new Vector3(transform.position.x + MainGame.current._SpeedGame * Time.deltaTime, transform.position.y - 0.03f, transform.position.z);
-            // Target height follows the leader until state 1, which freezes it.
-            AttackY = PoolMC.current.PoolClassMC[0].transform.position.y;
+            // Target height follows the leader, while there is one, until state 1, which freezes it.
+            if (PoolMC.current.PoolClassMC.Count > 0)
+                AttackY = PoolMC.current.PoolClassMC[0].transform.position.y;
         }
         if (state == 1)
         {
@@ -100,6 +106,7 @@ public class TenLua : MonoBehaviour
         _ani.SetInteger("state", 0);
         _timeAtt = 0.0f;
         state = 0;
+        _soundPlayed = false;
         GetComponent<Collider2D>().enabled = false;
         transform.localScale = new Vector3(1, 1, 1);
         Invoke("Destroy", 10);

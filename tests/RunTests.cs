@@ -88,6 +88,17 @@ public class RunTests
         Engine.Run(0.8f);
         Assert.False(leader.gameObject.activeSelf);
         Assert.Equal("1", MainGame.current._numberCurrentHeroes.text);
+
+        // The last hero knocked out: the run, and a rocket, go on without a leader until the menu returns.
+        PoolTenLua.current.GetPoolObject().SetActive(true);
+        enemy = PoolEnemyTay.current.GetPoolObject();
+        enemy.transform.position = Play.Heroes()[0].transform.position + new Vector3(1.5f, 0.2f, 0);
+        enemy.SetActive(true);
+        Engine.Run(0.5f);
+        Assert.Empty(Play.Heroes());
+        Engine.Run(0.8f);
+        Assert.True(MainMennu.current);
+        Assert.DoesNotContain("Exception", Play.Log.ToString());
     }
 
     [Fact]
@@ -199,5 +210,24 @@ public class RunTests
         Assert.True(MainGame.current.maybay.activeSelf);
         Engine.Run(7);
         Assert.Contains(PoolTenLua.current.PoolGameObject, r => r.activeSelf && r.name == "TenLua");
+        // The rocket's sound plays once as it is fired, not again while it falls.
+        Engine.Run(1.5f);
+        Assert.False(Play.Playing("SoundFX4"));
+    }
+
+    [Fact]
+    public void APlaneThatComesAgainFiresOnlyOnceItHasReachedTheView()
+    {
+        StartRun();
+        GameObject plane = MainGame.current.maybay;
+        MainGame.current._timeSoundBG = 59.9f;
+        Engine.Run(1.5f);
+        plane.SetActive(false);
+        MainGame.current._timeSoundBG = 59.9f;
+        Engine.Run(5.5f);
+        Assert.True(plane.activeSelf);
+        Assert.DoesNotContain(PoolTenLua.current.PoolGameObject, r => r.activeSelf);
+        Engine.Run(1);
+        Assert.Contains(PoolTenLua.current.PoolGameObject, r => r.activeSelf);
     }
 }
