@@ -17,12 +17,12 @@ public class PoolBom : MonoBehaviour {
         PoolGameObject = new List<GameObject>();
         for (int i = 0; i < PoolCount; i++)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.transform.position = new Vector3(-100, 0, 0);
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.transform.position = new Vector3(-100, 0, 0);
             // "(Clone)" is stripped so other code can match these objects by the prefab's name.
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            instaniasObject.SetActive(false);
-            PoolGameObject.Add(instaniasObject);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            instance.SetActive(false);
+            PoolGameObject.Add(instance);
         }
 	}
     /// <summary>
@@ -40,10 +40,10 @@ public class PoolBom : MonoBehaviour {
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            PoolGameObject.Add(instaniasObject);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            PoolGameObject.Add(instance);
+            return instance;
         }
         return null;
     }

@@ -23,21 +23,21 @@ public class PoolEnemyTay : MonoBehaviour
         //Dan thuc tay
         for (int i = 0; i < PoolCount; i++)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.transform.position = new Vector3(-100, 0, 0);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            instaniasObject.SetActive(false);
-            PoolGameObject.Add(instaniasObject);
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.transform.position = new Vector3(-100, 0, 0);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            instance.SetActive(false);
+            PoolGameObject.Add(instance);
         }
         //Dan thuong
         PoolGameObjectDanThuong = new List<GameObject>();
         for (int i = 0; i < PoolCount; i++)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(PoolDanThuong);
-            instaniasObject.transform.position = new Vector3(-100, 0, 0);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            instaniasObject.SetActive(false);
-            PoolGameObjectDanThuong.Add(instaniasObject);
+            GameObject instance = (GameObject)Instantiate(PoolDanThuong);
+            instance.transform.position = new Vector3(-100, 0, 0);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            instance.SetActive(false);
+            PoolGameObjectDanThuong.Add(instance);
         }
     }
     /// <summary>
@@ -55,10 +55,10 @@ public class PoolEnemyTay : MonoBehaviour
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            PoolGameObject.Add(instaniasObject);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            PoolGameObject.Add(instance);
+            return instance;
         }
         return null;
     }
@@ -76,10 +76,10 @@ public class PoolEnemyTay : MonoBehaviour
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(PoolDanThuong);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            PoolGameObjectDanThuong.Add(instaniasObject);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(PoolDanThuong);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            PoolGameObjectDanThuong.Add(instance);
+            return instance;
         }
         return null;
     }

@@ -26,12 +26,11 @@ public class PoolMC : MonoBehaviour
         // Start count, doubled when double heroes was bought: 4 heroes with the flag set gives 8.
         for (int i = 0; i < AllGame.current._CountStartZombie.Get() + AllGame.current._CountStartZombie.Get() * AllGame.current._X2ZBAvalable.Get(); i++)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.transform.position = new Vector3(-100, 0, 0);
-            instaniasObject.SetActive(false);
-            PoolGameObject.Add(instaniasObject);
-            MC m = instaniasObject.GetComponent<MC>();
-            PoolClassMC.Add(m);
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.transform.position = new Vector3(-100, 0, 0);
+            instance.SetActive(false);
+            PoolGameObject.Add(instance);
+            PoolClassMC.Add(instance.GetComponent<MC>());
         }
         MainGame.current._numberCurrentHeroes.text = "" + PoolClassMC.Count;
         // Both purchases are spent here, so they apply to this one game only.
@@ -62,9 +61,9 @@ public class PoolMC : MonoBehaviour
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            PoolGameObject.Add(instaniasObject);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(Pool);
+            PoolGameObject.Add(instance);
+            return instance;
         }
         return null;
     }

@@ -22,11 +22,11 @@ public class PoolPlayer : MonoBehaviour
             _poolPlayer[i] = new List<GameObject>();
             for (int j = 0; j < PoolCount; j++)
             {
-                GameObject instaniasObject = (GameObject)Instantiate(Pool[i]);
-                instaniasObject.transform.position = new Vector3(-100, 0, 0);
-                instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-                instaniasObject.SetActive(false);
-                _poolPlayer[i].Add(instaniasObject);
+                GameObject instance = (GameObject)Instantiate(Pool[i]);
+                instance.transform.position = new Vector3(-100, 0, 0);
+                instance.name = instance.name.Replace("(Clone)", string.Empty);
+                instance.SetActive(false);
+                _poolPlayer[i].Add(instance);
             }
         }
     }
@@ -45,11 +45,11 @@ public class PoolPlayer : MonoBehaviour
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool[index]);
-            instaniasObject.name = instaniasObject.name.Replace("(Clone)", string.Empty);
-            _poolPlayer[index].Add(instaniasObject);
-            instaniasObject.SetActive(false);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(Pool[index]);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            _poolPlayer[index].Add(instance);
+            instance.SetActive(false);
+            return instance;
         }
         return null;
     }

@@ -19,10 +19,10 @@ public class PoolTenLua : MonoBehaviour
         PoolGameObject = new List<GameObject>();
         for (int i = 0; i < PoolCount; i++)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            instaniasObject.transform.position = new Vector3(-100, 0, 0);
-            instaniasObject.SetActive(false);
-            PoolGameObject.Add(instaniasObject);
+            GameObject instance = (GameObject)Instantiate(Pool);
+            instance.transform.position = new Vector3(-100, 0, 0);
+            instance.SetActive(false);
+            PoolGameObject.Add(instance);
         }
     }
     public GameObject GetPoolObject()
@@ -36,9 +36,9 @@ public class PoolTenLua : MonoBehaviour
         }
         if (Willgrow)
         {
-            GameObject instaniasObject = (GameObject)Instantiate(Pool);
-            PoolGameObject.Add(instaniasObject);
-            return instaniasObject;
+            GameObject instance = (GameObject)Instantiate(Pool);
+            PoolGameObject.Add(instance);
+            return instance;
         }
         return null;
     }
