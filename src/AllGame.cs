@@ -35,7 +35,7 @@ public class AllGame : MonoBehaviour {
 	private string dbCountStartZombie = "E1";
 	private string dbCountStartX2CoinAvailable = "F1";
 	private string dbStartX2ZombieAvailable = "G1";
-	private string dbCoutRun = "T1";
+	private string dbCountRun = "T1";
 
 
 	/// <summary>
@@ -70,7 +70,7 @@ public class AllGame : MonoBehaviour {
 
 
 		// A zero stored run count marks a first launch, so defaults are written instead of loaded.
-		if (PlayerPrefs.GetInt (dbCoutRun) == 0) {
+		if (PlayerPrefs.GetInt (dbCountRun) == 0) {
 			_countRun ++;
 			SaveAll();
 		} else {
@@ -107,7 +107,7 @@ public class AllGame : MonoBehaviour {
 	}
 
 	public void LoadAll(){
-		_countRun = PlayerPrefs.GetInt (dbCoutRun);
+		_countRun = PlayerPrefs.GetInt (dbCountRun);
 		_Allgold = Loaddata (dbAllGold);
 		_HighScoreZombie = Loaddata (dbHighScoreZombie);
 		_MaxZombieCurrentGame = Loaddata (dbMaxZombieCurrentGame);
@@ -147,7 +147,7 @@ public class AllGame : MonoBehaviour {
 
 		Savedata(_X2ZBAvalable, dbStartX2ZombieAvailable);
 
-		PlayerPrefs.SetInt (dbCoutRun , _countRun);
+		PlayerPrefs.SetInt (dbCountRun , _countRun);
 	}
 
 	/// <summary>
@@ -158,32 +158,29 @@ public class AllGame : MonoBehaviour {
 
 		PlayerPrefs.SetInt (name , data.Get ());
 
-		string tempname = name + "Ex";
-		PlayerPrefs.SetInt (tempname , data.GetNativeEx ());
+		PlayerPrefs.SetInt (name + "Ex" , data.GetNativeEx ());
 	}
 
 
 	public GuardedInt Loaddata(string name){
 
 
-		int x = PlayerPrefs.GetInt (name);
+		int value = PlayerPrefs.GetInt (name);
 		
-		string tempname = name + "Ex";
-
-		int xx = PlayerPrefs.GetInt(tempname);
+		int valueEx = PlayerPrefs.GetInt(name + "Ex");
 		
-		GuardedInt temp = gameObject.AddComponent<GuardedInt> ();
-		temp.Set (0);
+		GuardedInt data = gameObject.AddComponent<GuardedInt> ();
+		data.Set (0);
 		
 		// A value is accepted only when it equals its companion minus GuardedInt.GuardOffset, or on a first run;
 		// otherwise it loads as -1 and GuardedInt.Hack is set.
-		if (x == xx - GuardedInt.GuardOffset || _countRun == 0) {
-			temp.Set(x);
+		if (value == valueEx - GuardedInt.GuardOffset || _countRun == 0) {
+			data.Set(value);
 		} else {
-			temp.Set(-1);
+			data.Set(-1);
 			GuardedInt.Hack = true;
 		}
-		return temp;
+		return data;
 	}
 
 
@@ -195,9 +192,9 @@ public class AllGame : MonoBehaviour {
 
 		// Uses Android's package manager; a launch intent means the package is installed, and any
 		// exception counts as not installed.
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 		
 		Debug.Log(" ********LaunchOtherApp "); 
 		AndroidJavaObject launchIntent = null;
