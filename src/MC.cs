@@ -92,8 +92,7 @@ public class MC : MonoBehaviour {
 		_timeSound += Time.deltaTime;
 		if (_timeSound >= _timePlaySound) {
 			_timeSound =0;
-			int temp = UnityEngine.Random.Range(0, 5);
-			Sound.Instance.PlaySoundMC(temp);
+			Sound.Instance.PlaySoundMC(UnityEngine.Random.Range(0, 5));
 
 		}
 
@@ -111,9 +110,9 @@ public class MC : MonoBehaviour {
 			// short.
 			if(_rigid2d.velocity.y <= 0 && _timePressMC <= _ListTimePress[0])
 			{
-				Vector2 temp = _rigid2d.velocity;
-				temp.y = 0;
-				_rigid2d.velocity = temp;
+				Vector2 velocity = _rigid2d.velocity;
+				velocity.y = 0;
+				_rigid2d.velocity = velocity;
 			}
 			else if(_rigid2d.velocity.y < 0)
 			{
@@ -232,7 +231,7 @@ public class MC : MonoBehaviour {
 	/// Leaves the list at once so the runner stops counting as leader or follower while it is still
 	/// visible.
 	/// </summary>
-	public System.Collections.IEnumerator  Destroy(float time)
+	public IEnumerator  Destroy(float time)
 	{
 		PoolMC.current.PoolClassMC.Remove(this);
 
@@ -269,7 +268,7 @@ public class MC : MonoBehaviour {
 
 		Debug.DrawRay(transform.position, Vector2.down, Color.green);
 		// Grounded means the ground layer is hit within 0.5 units straight below.
-		if (Physics2D.Raycast((Vector2)transform.position, Vector2.down, 0.5f, groundLayer).collider != null) {
+		if (Physics2D.Raycast(transform.position, Vector2.down, 0.5f, groundLayer).collider != null) {
 			return true;
 		}
 		return false; 
@@ -282,8 +281,7 @@ public class MC : MonoBehaviour {
 			GameObject obj = PoolMC.current.GetPoolObject();
 			obj.transform.position = PoolMC.current.PoolClassMC[0].transform.position;
 			obj.SetActive(true);
-			MC dp = obj.GetComponent<MC>();
-			dp._ani.runtimeAnimatorController = AllGame.current._enemyAnimation [UnityEngine.Random.RandomRange (0, AllGame.current._enemyAnimation.Length)]; 
+			obj.GetComponent<MC>()._ani.runtimeAnimatorController = AllGame.current._enemyAnimation [UnityEngine.Random.RandomRange (0, AllGame.current._enemyAnimation.Length)]; 
 			AllGame.current._MaxZombieCurrentGame.Add(1);
 			MainGame.current.UpdateMaxHeroes();
 		}

@@ -58,7 +58,7 @@ public class MainGame : MonoBehaviour {
 
 		for (int i = 0; i < PoolMC.current.PoolClassMC.Count; i++) {
 			yield return new WaitForSeconds(0.05f); 
-			UnityEngine.GameObject obj = PoolMC.current.GetPoolObject();
+			GameObject obj = PoolMC.current.GetPoolObject();
 			obj.transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z);
 			obj.SetActive(true);
 			AllGame.current._MaxZombieCurrentGame.Add(1);
@@ -70,8 +70,7 @@ public class MainGame : MonoBehaviour {
 
 		Rain = GameObject.Find ("Rain");
 
-		int temp1 = Random.Range(0,100);
-		if(temp1 % 2 == 0)
+		if(Random.Range(0,100) % 2 == 0)
 		{
 			Rain.SetActive(true);
 			IsRain = true;
@@ -153,10 +152,10 @@ public class MainGame : MonoBehaviour {
 		    PoolMC.current.PoolClassMC [0].IsGrounded()) {
 			_IsPress = true;
 
-			float temp = PoolMC.current.PoolClassMC [0].transform.position.x;
+			float jumpX = PoolMC.current.PoolClassMC [0].transform.position.x;
 			Sound.Instance.PlaySoundFX (Random.Range (0, 2));
 			for (int i = 0; i < PoolMC.current.PoolClassMC.Count; i++) {
-				PoolMC.current.PoolClassMC [i]._ListJump.Add (temp);
+				PoolMC.current.PoolClassMC [i]._ListJump.Add (jumpX);
 				PoolMC.current.PoolClassMC [i]._ListTimePress.Add (0f);
 			}
 		}
@@ -174,9 +173,9 @@ public class MainGame : MonoBehaviour {
 		if (_IsPress) {
 			_timePress += Time.deltaTime; 
 			for (int i = 0; i < PoolMC.current.PoolClassMC.Count; i++) {
-				int temp = PoolMC.current.PoolClassMC [i]._ListTimePress.Count;
-				if (temp >= 1) {
-					PoolMC.current.PoolClassMC [i]._ListTimePress [temp - 1] =_timePress + 0.01f;
+				int count = PoolMC.current.PoolClassMC [i]._ListTimePress.Count;
+				if (count >= 1) {
+					PoolMC.current.PoolClassMC [i]._ListTimePress [count - 1] =_timePress + 0.01f;
 				} 
 			}
 
