@@ -36,10 +36,7 @@ public class Gold : MonoBehaviour {
 	        GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 	     smallFontHeartZombie.normal.textColor = Color.green;   
     	} 	                        
-        string s = " ";
-        
-        
-            s = "ZOMBIES : " + PoolMC.current.GetCountMC();                      
+        string s = "ZOMBIES : " + PoolMC.current.GetCountMC();                      
         
 
 	    // The text is measured every frame so it stays horizontally centred as the count changes

@@ -62,9 +62,8 @@ public class IconHaveText : MonoBehaviour {
         if (transform.name.CompareTo("Item5") == 0) ID = 4;
         if (transform.name.CompareTo("Item6") == 0) ID = 5;
         _SpriteRen = gameObject.GetComponent<SpriteRenderer>();
-        // Projects the sprite's top-left and bottom-right corners to screen space. Y is flipped
-        // because GUI coordinates start at the top. For example, p1.y 600 and p2.y 500 give a
-        // height of 100.
+        // Projects the sprite's top-left and bottom-right corners to screen space; their difference
+        // in y is the sprite's height there. For example, p1.y 600 and p2.y 500 give a height of 100.
         Vector3 p1 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.min.x,
                                                  _SpriteRen.bounds.max.y,
                                                  0));
@@ -72,8 +71,7 @@ public class IconHaveText : MonoBehaviour {
         Vector3 p2 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.max.x,
                                                      _SpriteRen.bounds.min.y,
                                                      0));
-        Rect rect1 = new Rect(p1.x, Screen.height - p1.y, p2.x - p1.x, p1.y - p2.y);
-        hight = rect1.height;
+        hight = p1.y - p2.y;
 	
     }
 
@@ -97,9 +95,9 @@ public class IconHaveText : MonoBehaviour {
             smallFont.fontStyle = FontStyle.Bold;
 		}
 
-        string tt = " ";
+        string text = " ";
         screenPosition = Camera.main.WorldToScreenPoint(transform.position);
-        screenPosition.y = (float)Screen.height - screenPosition.y;
+        screenPosition.y = Screen.height - screenPosition.y;
         // Resets to white each frame, since red or yellow from an earlier frame would otherwise
         // persist in the shared style.
         smallFont.normal.textColor = Color.white;
@@ -111,7 +109,7 @@ public class IconHaveText : MonoBehaviour {
         {
             // The price is the per-zombie cost times the current start count, for example 100 × 3
             // = 300. It turns red when the gold can't cover it.
-            tt = " " + AllGame.current._MoneyZombieAdd.Get() * AllGame.current._CountStartZombie.Get();
+            text = " " + AllGame.current._MoneyZombieAdd.Get() * AllGame.current._CountStartZombie.Get();
             if (AllGame.current._MoneyZombieAdd.Get() * AllGame.current._CountStartZombie.Get() > AllGame.current._Allgold.Get())
             {
                 smallFont.normal.textColor = Color.red;
@@ -127,12 +125,12 @@ public class IconHaveText : MonoBehaviour {
             // nothing.
             if (AllGame.current._X2CoinAvalable.Get() == 1)
             {
-                tt = "Avaiable";
+                text = "Avaiable";
                 smallFont.normal.textColor = Color.yellow;
             }
             else
             {
-                tt = " " + AllGame.current._MoneyX2Coin.Get();
+                text = " " + AllGame.current._MoneyX2Coin.Get();
                 if (AllGame.current._MoneyX2Coin.Get() > AllGame.current._Allgold.Get())
                 {
                     smallFont.normal.textColor = Color.red;
@@ -147,12 +145,12 @@ public class IconHaveText : MonoBehaviour {
         {
             if (AllGame.current._X2ZBAvalable.Get() == 1)
             {
-                tt = "Avaiable";
+                text = "Avaiable";
                 smallFont.normal.textColor = Color.yellow;
             }
             else
             {
-                tt = " " + AllGame.current._CountStartZombie.Get() * AllGame.current._MoneyX2Zombie.Get();
+                text = " " + AllGame.current._CountStartZombie.Get() * AllGame.current._MoneyX2Zombie.Get();
                 if (AllGame.current._CountStartZombie.Get() * AllGame.current._MoneyX2Zombie.Get() > AllGame.current._Allgold.Get())
                 {
                     smallFont.normal.textColor = Color.red;
@@ -166,7 +164,7 @@ public class IconHaveText : MonoBehaviour {
         if ( ID == 3)
         {
             // These are fixed display strings and are not read from the store.
-            tt = "1.99 $";
+            text = "1.99 $";
             smallFont.normal.textColor = Color.white;
         }
 
@@ -175,7 +173,7 @@ public class IconHaveText : MonoBehaviour {
         //=================================================
         if (ID == 4)
         {
-            tt = "9.99 $";
+            text = "9.99 $";
             smallFont.normal.textColor = Color.white;
         }
 
@@ -184,13 +182,13 @@ public class IconHaveText : MonoBehaviour {
         //=================================================
         if (ID == 5)
         {
-            tt = "19.99 $";
+            text = "19.99 $";
             smallFont.normal.textColor = Color.white;
         }
 
         // Centres the label on the sprite's screen position.
-        size = smallFont.CalcSize(new GUIContent(tt));
-        GUI.Label(new Rect(screenPosition.x - size.x / 2, screenPosition.y - size.y / 2, size.x, size.y), tt, smallFont);
+        size = smallFont.CalcSize(new GUIContent(text));
+        GUI.Label(new Rect(screenPosition.x - size.x / 2, screenPosition.y - size.y / 2, size.x, size.y), text, smallFont);
     }
 
     void OnMouseDown()

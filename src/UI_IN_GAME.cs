@@ -28,12 +28,10 @@ public class UI_IN_GAME : MonoBehaviour {
             ID = 1;
         }
         _SpriteRen = gameObject.GetComponent<SpriteRenderer>();
-        Vector3 retmi3 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.min.x, _SpriteRen.bounds.max.y, 0));
-        Vector3 retma3 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.max.x, _SpriteRen.bounds.min.y, 0));
-        // Screen rectangle of the sprite with y flipped to GUI space; only its height is used, to
-        // size the font.
-        Rect ret1 = new Rect(retmi3.x, Screen.height - retmi3.y, retma3.x - retmi3.x, retmi3.y - retma3.y);
-        hight = ret1.height;
+        Vector3 p1 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.min.x, _SpriteRen.bounds.max.y, 0));
+        Vector3 p2 = Camera.main.WorldToScreenPoint(new Vector3(_SpriteRen.bounds.max.x, _SpriteRen.bounds.min.y, 0));
+        // The sprite's height on screen, which sizes the font.
+        hight = p1.y - p2.y;
     }
     public bool setUp = true;
 
