@@ -28,18 +28,18 @@ public class EffectObject : MonoBehaviour
     
     public void EffectZoom(GameObject g)
     {
-    	EffectZoom1(g);
+    	BeginZoom(g);
     }
     
     
-    void EffectZoom1(GameObject g)
+    void BeginZoom(GameObject g)
     {    	
     	float scale = g.transform.localScale.x;
     	// The zoom starts at half the current x scale.
-    	StartCoroutine(EffectZoom2(g, scale /2, scale));
+    	StartCoroutine(ZoomGrow(g, scale /2, scale));
     }
     
-    IEnumerator EffectZoom2(GameObject g, float scale, float origin)
+    IEnumerator ZoomGrow(GameObject g, float scale, float origin)
     {
     	// The object grows by 0.1 per step up to 1/8 above origin, e.g. from 1 up to 1.125, then
     	// shrinks by 0.05 per step.
@@ -50,20 +50,20 @@ public class EffectObject : MonoBehaviour
     		// The wait is a tiny fraction of a frame, so each step in practice advances about one
     		// frame.
     		yield return new WaitForSeconds(0.005f * Time.deltaTime);
-    		StartCoroutine(EffectZoom2(g, scale, origin));
+    		StartCoroutine(ZoomGrow(g, scale, origin));
     	}
     	else
-    	   StartCoroutine(EffectZoom3(g, scale, origin));
+    	   StartCoroutine(ZoomShrink(g, scale, origin));
     }
     
-    IEnumerator EffectZoom3(GameObject g, float scale, float origin)
+    IEnumerator ZoomShrink(GameObject g, float scale, float origin)
     {
     	if(scale > origin)
     	{
     		scale -= 0.05f;
     		g.transform.localScale = new Vector3(scale, scale, 1);
     		yield return new WaitForSeconds(0.005f * Time.deltaTime);
-    		StartCoroutine(EffectZoom3(g, scale, origin));    		
+    		StartCoroutine(ZoomShrink(g, scale, origin));    		
     	}
     	else
     	{

@@ -10,7 +10,7 @@ public class Ground : MonoBehaviour {
 	public List<Transform> Grounds;
 	float XX = - 4;
 	public Transform temp;
-	int lenghtNumberGround;
+	int groundCount;
 	
 	Animator _ani;
 	int state = 0;
@@ -49,7 +49,7 @@ public new Transform transform
 	    for(int i = 2; i < Grounds.Count; i ++)
 		    Grounds[i].gameObject.SetActive(false);
 	
-	    lenghtNumberGround = Grounds.Count;
+	    groundCount = Grounds.Count;
 	    // Random offset in the range -1.4 to 0.8 that sets how far the trigger point trails the
 	    // camera.
 	    RanPosition = Random.Range(-1.4f, 0.8f);
@@ -75,9 +75,9 @@ public new Transform transform
 		   
 			Grounds[2].gameObject.SetActive(true);
 			temp = Grounds[0];
-			temp.position = new Vector3(Grounds[lenghtNumberGround - 1].position.x + 106,
-			Grounds[lenghtNumberGround - 1].position.y,
-			Grounds[lenghtNumberGround - 1].position.z);
+			temp.position = new Vector3(Grounds[groundCount - 1].position.x + 106,
+			Grounds[groundCount - 1].position.y,
+			Grounds[groundCount - 1].position.z);
 			Grounds.RemoveAt(0);
 			// The moved segment is hidden until it reaches index 2 and is turned back on.
 			temp.gameObject.SetActive(false);

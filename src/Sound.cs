@@ -87,7 +87,7 @@ public class Sound : MonoBehaviour
             }
         }
     }
-    IEnumerator PlaySoundFXLoopdelay(int index, float time)
+    IEnumerator PlaySoundFXLoopDelayed(int index, float time)
     {
         if (SoundSfx)
         {
@@ -104,7 +104,7 @@ public class Sound : MonoBehaviour
     }
     public void PlaySoundFXLoopDelay(int index, float time)
     {
-        StartCoroutine(PlaySoundFXLoopdelay(index, time));
+        StartCoroutine(PlaySoundFXLoopDelayed(index, time));
     }
     #endregion
     #region PlaySoundMC
