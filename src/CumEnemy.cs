@@ -19,13 +19,13 @@ public class CumEnemy : MonoBehaviour {
 			_First=true;
 				// Rolls 0 to 100. A roll of 85 or more spawns 4, 70 or more spawns 3, 55 or more
 				// spawns 2, and anything lower spawns 1.
-				int percol=Random.Range(0,101);
-			if(percol>=85){
+				int roll=Random.Range(0,101);
+			if(roll>=85){
 				_number=4;
 			}
-			else if(percol>=70){
+			else if(roll>=70){
 				_number=3;
-			}else if(percol>=55){
+			}else if(roll>=55){
 				_number=2;
 			}
 			else{
@@ -36,16 +36,15 @@ public class CumEnemy : MonoBehaviour {
 			for(int i=0;i<_number;i++){
 				// A roll below 40 also means _number is 1, so exactly one enemy spawns at child 4,
 				// which must exist.
-				if(percol>=40 || _FirstPack){
-				int per=Random.Range(0,101);
-					// Spawns a DanThuong with health 1 unless per is below 20, the first pack has
+				if(roll>=40 || _FirstPack){
+				int enemyRoll=Random.Range(0,101);
+					// Spawns a DanThuong with health 1 unless enemyRoll is below 20, the first pack has
 					// passed and GetCountMC exceeds 5.
-					if(_FirstPack || PoolMC.current.GetCountMC()<=5 || per>=20){
+					if(_FirstPack || PoolMC.current.GetCountMC()<=5 || enemyRoll>=20){
 						GameObject _new=PoolEnemyTay.current.GetPoolObjectDanThuong();
 						_new.transform.position=transform.GetChild(i).position;
 						_new.SetActive(true);
-						DanThuong _danthuong=_new.GetComponent<DanThuong>();
-						_danthuong.SetHealty(1);
+						_new.GetComponent<DanThuong>().SetHealthy(1);
 					}else{
 						GameObject _new=PoolEnemyTay.current.GetPoolObject();
 						_new.transform.position=transform.GetChild(i).position;
@@ -53,33 +52,29 @@ public class CumEnemy : MonoBehaviour {
 					}
 				}
 					else
-				if(percol>=25){
+				if(roll>=25){
 					GameObject _new=PoolPlayer.current.GetPoolObject(2);
 					_new.transform.position=transform.GetChild(4).transform.position;
 					_new.SetActive(true);
-					DanThuong _danthuong=_new.GetComponent<DanThuong>();
-					_danthuong.SetHealty(4);
+					_new.GetComponent<DanThuong>().SetHealthy(4);
 				}
-				else if(percol>=15){
+				else if(roll>=15){
 					GameObject _new=PoolPlayer.current.GetPoolObject(3);
 					_new.transform.position=transform.GetChild(4).transform.position;
 					_new.SetActive(true);
-					DanThuong _danthuong=_new.GetComponent<DanThuong>();
-					_danthuong.SetHealty(8);
+					_new.GetComponent<DanThuong>().SetHealthy(8);
 				}
-				else if(percol>=5){
+				else if(roll>=5){
 					GameObject _new=PoolPlayer.current.GetPoolObject(4);
 					_new.transform.position=transform.GetChild(4).transform.position;
 					_new.SetActive(true);
-					DanThuong _danthuong=_new.GetComponent<DanThuong>();
-					_danthuong.SetHealty(12);
+					_new.GetComponent<DanThuong>().SetHealthy(12);
 				}
 				else{
 					GameObject _new=PoolPlayer.current.GetPoolObject(5);
 					_new.transform.position=transform.GetChild(4).transform.position;
 					_new.SetActive(true);
-					DanThuong _danthuong=_new.GetComponent<DanThuong>();
-					_danthuong.SetHealty(16);
+					_new.GetComponent<DanThuong>().SetHealthy(16);
 				}
 			}
 			_FirstPack=false;

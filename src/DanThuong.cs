@@ -82,7 +82,7 @@ public new Transform transform
     /// A health of 1 hides the counter and disables groundHead; any other value shows "0/N", e.g. 4
     /// shows "0/4".
     /// </summary>
-    public void SetHealty(int healthy)
+    public void SetHealthy(int healthy)
     {        
         _Maxhealthy = healthy;        
         Currenthealthy = 0;

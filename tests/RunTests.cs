@@ -52,7 +52,7 @@ public class RunTests
         civilian.transform.position = new Vector3(Play.Heroes()[0].transform.position.x + 1.5f, -2.4f, 0);
         civilian.SetActive(true);
         DanThuong danThuong = civilian.GetComponent<DanThuong>();
-        danThuong.SetHealty(4);
+        danThuong.SetHealthy(4);
         Assert.Equal("0/4", danThuong._textHealthy.text);
         Engine.Run(0.3f);
         Assert.Equal("1/4", danThuong._textHealthy.text);
@@ -196,7 +196,7 @@ public class RunTests
         Assert.Same(copy.transform, copy._Dialog.transform.parent);
         Assert.Same(copy._Dialog.transform, copy._textHealthy.transform.parent);
         Assert.Same(copy.transform, copy.groundHead.transform.parent);
-        copy.SetHealty(8);
+        copy.SetHealthy(8);
         Assert.Equal("0/8", copy._textHealthy.text);
         Assert.NotEqual("0/8", prefab._textHealthy.text);
     }
