@@ -98,7 +98,7 @@ public class IconGame : MonoBehaviour {
         }
         if (id == 11)
         {
-            Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.ZombieRun");
+            Application.OpenURL(DataGame.linkGame);
         }
         if (id == 12)
         {
