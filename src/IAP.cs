@@ -210,7 +210,7 @@ public class IAP : MonoBehaviour
                     OpenIAB.consumeProduct(purchase);
                     AllGame.current._Allgold.Add(5000);
                     AllGame.current.SaveAll();
-                    TextAppear._ShowMeesergerText("Get 5.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
+                    TextAppear._ShowMessageText("Get 5.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
                     Sound.Instance.PlaySoundFXLoop(0);
                     MainMennu.current.UpdateAllText();
 
@@ -221,7 +221,7 @@ public class IAP : MonoBehaviour
                     OpenIAB.consumeProduct(purchase);
                     AllGame.current._Allgold.Add(30000);
                     AllGame.current.SaveAll();
-                    TextAppear._ShowMeesergerText("Get 30.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
+                    TextAppear._ShowMessageText("Get 30.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
                     Sound.Instance.PlaySoundFXLoop(0);
                     MainMennu.current.UpdateAllText();
                     break;
@@ -231,7 +231,7 @@ public class IAP : MonoBehaviour
                     OpenIAB.consumeProduct(purchase);
                     AllGame.current._Allgold.Add(70000);
                     AllGame.current.SaveAll();
-                    TextAppear._ShowMeesergerText("Get 70.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
+                    TextAppear._ShowMessageText("Get 70.000 Coin", new Vector3(0, 0, 0), TextAppear._COLORGREEN_YE, TextAppear._MOVE_UP, 2);
                     Sound.Instance.PlaySoundFXLoop(0);
                     MainMennu.current.UpdateAllText();
                     break;

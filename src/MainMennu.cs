@@ -75,7 +75,7 @@ public class MainMennu : MonoBehaviour {
     GameObject selected;
     public void CheckTouchDown() {
         if (Input.GetMouseButtonDown(0)) {
-            Vector2 point2d = (Vector2)(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+            Vector2 point2d = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // On a miss the previous selection is kept, and it is only ever null here because it
             // is cleared after each handled click.
             selected = (Physics2D.OverlapPointNonAlloc(point2d, hit) < 1) ? selected : hit[0].gameObject;
@@ -122,7 +122,7 @@ public class MainMennu : MonoBehaviour {
             Application.OpenURL(DataGame.linkGame);
         }
         if (selected.transform.name.CompareTo("Google") == 0) {
-            GooglePlay.ShowLeaderboar();
+            GooglePlay.ShowLeaderboard();
         }
         if (selected.transform.name.CompareTo("ButtonSound") == 0) {
             Sound.SoundSfx = !Sound.SoundSfx;

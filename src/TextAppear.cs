@@ -10,7 +10,7 @@ public class TextAppear : MonoBehaviour {
 	private float _speed = 1f;
 	int _movement;
 
-	public static void _ShowMeesergerText(string text, Vector3 position, Color color, int movement, float time) {
+	public static void _ShowMessageText(string text, Vector3 position, Color color, int movement, float time) {
 		GameObject obj = new GameObject("TextAppear");
 		obj.transform.position = position;
 		tk2dTextMesh mesh = obj.AddComponent<tk2dTextMesh>();

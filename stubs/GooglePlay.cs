@@ -14,5 +14,5 @@ public static class GooglePlay
         Debug.Log("Google Play: score posted " + score);
     }
 
-    public static void ShowLeaderboar() { Debug.Log("Google Play: leaderboard, best " + BestPosted); }
+    public static void ShowLeaderboard() { Debug.Log("Google Play: leaderboard, best " + BestPosted); }
 }
