@@ -73,7 +73,7 @@ public static class Scenes
         MenuState state = Place("MenuState", 0, 0).AddComponent<MenuState>();
         state._Coin = TextObject("MenuStateCoin", 6, -4);
         state._MaxHeroes = TextObject("MenuStateMaxHeroes", 6, -4.5f);
-        Place("DonDesTroyAgain", 0, 0).AddComponent<DonDesTroyAgain>();
+        Place("DontDestroyAgain", 0, 0).AddComponent<DontDestroyAgain>();
         Place("FPSDisplay", 0, 0).AddComponent<FPSDisplay>();
     }
 

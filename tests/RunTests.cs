@@ -167,7 +167,7 @@ public class RunTests
         Assert.Equal(2, PlayerPrefs.GetInt("T1"));
         Assert.True(MainMennu.current.NewScore.activeSelf);
         Assert.Equal("Best Heroes : " + best, MainMennu.current._textBestZombie.text);
-        Assert.Single(Engine.Objects, g => g.GetComponent<DonDesTroyAgain>() != null);
+        Assert.Single(Engine.Objects, g => g.GetComponent<DontDestroyAgain>() != null);
     }
 
     [Fact]

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class DonDesTroyAgain : MonoBehaviour {
+public class DontDestroyAgain : MonoBehaviour {
 
-	public DonDesTroyAgain() {
+	public DontDestroyAgain() {
 		
 	}
 
